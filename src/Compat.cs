@@ -54,4 +54,33 @@ public sealed partial class Compat : BaseUnityPlugin
         }
         catch (Exception ex) { Logger.LogError(ex); }
     }
+
+    // Returning false skips Refresh, keeping another add-on's animation; a failure lets it run.
+    static bool BeforeRefresh(object __instance, object __0)
+    {
+        try
+        {
+            if (resolvePair.Invoke(null, new[] { __0 }) != null || resolveOwner.Invoke(null, new[] { __0, false }) == null)
+                return true;
+            var animator = animatorField.GetValue(__0);
+            var lease = getComponent.Invoke(animator, new object[] { leaseType });
+            if (lease != null)
+                release.Invoke(__instance, new[] { lease, animator, true });
+            if (!reported)
+            {
+                reported = true;
+                log.LogInfo("Kept another add-on's animation from the refresh.");
+            }
+            return false;
+        }
+        catch (Exception ex)
+        {
+            if (!warned)
+            {
+                warned = true;
+                log.LogWarning(ex);
+            }
+            return true;
+        }
+    }
 }
