@@ -43,13 +43,13 @@ public sealed partial class Compat : BaseUnityPlugin
             release = AccessTools.Method(service, "ReleaseOwnController", new[] { leaseType, typeof(Animator), typeof(bool) });
             animatorField = AccessTools.Field(player, "m_animator");
             getComponent = typeof(Component).GetMethod("GetComponent", new[] { typeof(Type) });
-            var preserve = AccessTools.Method(service, "Refresh", new[] { player });
+            var refresh = AccessTools.Method(service, "Refresh", new[] { player });
             // Any null stops the setup before patching, so the prefix is never installed with
             // missing members. The exception lands in the catch below and is only logged.
-            if (resolvePair == null || resolveOwner == null || release == null || animatorField == null || getComponent == null || preserve == null)
+            if (resolvePair == null || resolveOwner == null || release == null || animatorField == null || getComponent == null || refresh == null)
                 throw new Exception("Expected mod methods missing");
             new Harmony("local.combospear.dualmastery.compat")
-                .Patch(preserve, new HarmonyMethod(typeof(Compat), nameof(BeforeRefresh)));
+                .Patch(refresh, new HarmonyMethod(typeof(Compat), nameof(BeforeRefresh)));
             Logger.LogInfo("Compatibility patch installed.");
         }
         catch (Exception ex) { Logger.LogError(ex); }
